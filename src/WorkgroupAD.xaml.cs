@@ -99,10 +99,12 @@ namespace RegSkip
                     using (DirectorySearcher deS = new DirectorySearcher(de))
                     {
                         deS.Filter = ("(objectClass=computer)");
-                        SearchResultCollection col = deS.FindAll();
+                        using (SearchResultCollection col = deS.FindAll())
                         foreach (SearchResult sr in col)
                         {
-                            string x = sr.GetDirectoryEntry().Name.ToString().ToLower();
+                            string x;
+                            using (DirectoryEntry entry = sr.GetDirectoryEntry())
+                                x = entry.Name.ToString().ToLower();
                             // A directory entry name looks like "CN=name"; the part after '=' is
                             // the computer name, which assumes the name itself has no '='.
                             string[] xp = x.Split('=');
