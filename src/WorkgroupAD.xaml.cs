@@ -58,7 +58,8 @@ namespace RegSkip
             {
                 // GetCurrentDomain throws when the machine is not joined to a domain; the empty
                 // name then selects the workgroup path.
-                domainName = System.DirectoryServices.ActiveDirectory.Domain.GetCurrentDomain().Name;
+                using (System.DirectoryServices.ActiveDirectory.Domain domain = System.DirectoryServices.ActiveDirectory.Domain.GetCurrentDomain())
+                    domainName = domain.Name;
             }
             catch (Exception)
             {
