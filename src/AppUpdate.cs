@@ -22,7 +22,7 @@ namespace RegSkip
                 string txtVersion = getHTML("http://www.vendor.example/regskip-version.txt");
                 // The downloaded text must parse as a Version, or the catch below reports it as a
                 // connection failure.
-                Version onlineverion = new Version(txtVersion);
+                Version onlineVersion = new Version(txtVersion);
 
                 Assembly asmCurrentAssembly = Assembly.GetExecutingAssembly();
                 System.Diagnostics.FileVersionInfo asmAssemblyFileVersionInfo = FileVersionInfo.GetVersionInfo(asmCurrentAssembly.Location);
@@ -31,13 +31,13 @@ namespace RegSkip
                 Version vAssemblyVersion = new Version(asmAssemblyFileVersionInfo.ProductVersion);
 
                 //If you’ve got the latest version:
-                if (onlineverion == vAssemblyVersion)
+                if (onlineVersion == vAssemblyVersion)
                     System.Windows.MessageBox.Show(string.Format("You have the latest version {0} of RegSkip!", vAssemblyVersion));
 
                 // If an update is needed:
-                if (onlineverion > vAssemblyVersion)
+                if (onlineVersion > vAssemblyVersion)
                     if (System.Windows.MessageBox.Show(string.Format("You've got version {0} of RegSkip. Would you like to update to the latest version {1}?",
-                        vAssemblyVersion, onlineverion), "Update RegSkip?",
+                        vAssemblyVersion, onlineVersion), "Update RegSkip?",
                         System.Windows.MessageBoxButton.YesNo) == System.Windows.MessageBoxResult.Yes)
                         System.Diagnostics.Process.Start("http://www.vendor.example/regskip.html");
             }
@@ -62,13 +62,13 @@ namespace RegSkip
             StreamReader stre = new StreamReader(response.GetResponseStream());
             // Reads the whole body as a string; with no charset known, StreamReader falls back to
             // UTF-8.
-            string resoonse = stre.ReadToEnd();
+            string responseText = stre.ReadToEnd();
             // Close all
             stre.Close();
             // Closing the response frees the connection; an exception earlier in this method
             // leaves it open until collection.
             response.Close();
-            return (resoonse);
+            return (responseText);
         }
         /// <summary>
         /// ShowVersionInAbout

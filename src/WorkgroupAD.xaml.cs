@@ -125,7 +125,7 @@ namespace RegSkip
                 System.Windows.MessageBox.Show("No connection to " + this.ADName.Text, "AppwizRemote ErrorMessage!");
             }
         }
-        private void SearchInWokgroup()
+        private void SearchInWorkgroup()
         {
             try
             {
@@ -160,7 +160,7 @@ namespace RegSkip
             if (CheckDomain() == true)
                 SearchInAD();
             else
-                SearchInWokgroup();
+                SearchInWorkgroup();
         }
         #endregion
     }
