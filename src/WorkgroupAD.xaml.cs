@@ -130,10 +130,10 @@ namespace RegSkip
             try
             {
                 this.listBox1.Items.Clear();
-                string computername = this.ADName.Text;
+                string workgroupName = this.ADName.Text;
                 // The WinNT provider given a workgroup name lists its members, which are then
                 // shown by entry name.
-                using (DirectoryEntry baseentry = new DirectoryEntry("WinNT://" + computername))
+                using (DirectoryEntry baseentry = new DirectoryEntry("WinNT://" + workgroupName))
                 {
                     foreach (DirectoryEntry entry in baseentry.Children)
                     {
