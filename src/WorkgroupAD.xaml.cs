@@ -99,19 +99,16 @@ namespace RegSkip
                 {
                     using (DirectorySearcher deS = new DirectorySearcher(de))
                     {
-                        deS.Filter = ("(objectClass=computer)");
+                        deS.Filter = "(objectClass=computer)";
                         using (SearchResultCollection col = deS.FindAll())
                         foreach (SearchResult sr in col)
                         {
                             string x;
                             using (DirectoryEntry entry = sr.GetDirectoryEntry())
-                                x = entry.Name.ToString().ToLower();
+                                x = entry.Name.ToLower();
                             // A directory entry name looks like "CN=name"; the part after '=' is
                             // the computer name, which assumes the name itself has no '='.
-                            string[] xp = x.Split('=');
-
-                            x = xp[1];
-                            listBox1.Items.Add(x);
+                            listBox1.Items.Add(x.Split('=')[1]);
                         }
 
                     }
